@@ -315,15 +315,13 @@ namespace AliyunIOTClientdemo
             var body = DataRecord.Body; // json数据
             JObject jo = (JObject)JsonConvert.DeserializeObject(body);
 
-            // These checks search the raw text, so a key merely appearing inside a string value
-            // also passes and the lookup below can then fail.
-            if (body.Contains("payload"))
+            if (jo["payload"] != null)
             {
                 var Payload = jo["payload"].ToString();
                 JObject jo_payload = (JObject)JsonConvert.DeserializeObject(Payload);
 
                 //判断是否为读或写的回复
-                if (Payload.Contains("read_id"))
+                if (jo_payload?["read_id"] != null)
                 {
                     var read_idrespond = jo_payload["read_id"].ToString();
                     // Replies are counted only when their id equals the one last sent; a reply
@@ -340,7 +338,7 @@ namespace AliyunIOTClientdemo
                         
                     }
                 }
-                else if (Payload.Contains("write_id"))
+                else if (jo_payload?["write_id"] != null)
                 {
                     var write_idrespond = jo_payload["write_id"].ToString();
                     if (write_idrespond == write_id)
