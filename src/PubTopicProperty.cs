@@ -2,9 +2,6 @@ using System.ComponentModel;
 using System.Windows.Forms.Design;
 using System.Drawing.Design;
 using System.Windows.Forms;
-using System.Drawing.Design;
-using System.Windows.Forms;
-using System.Windows.Forms.Design;
 namespace AliyunIOTClientdemo
 {
     /// <summary>
