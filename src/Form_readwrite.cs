@@ -334,7 +334,7 @@ namespace AliyunIOTClientdemo
                         DataShow delDataShow = new DataShow(TextBoxReadRespond_Update);
                         // This handler runs on the receiving client's thread, so control updates
                         // are marshalled to the UI thread through Invoke.
-                        this.Invoke(delDataShow, new object[] { "Respond:" + readrespondcount.ToString(), DataRecord.Body.ToString()});
+                        this.Invoke(delDataShow, new object[] { "Respond:" + readrespondcount.ToString(), DataRecord.Body});
                         
                     }
                 }
@@ -345,7 +345,7 @@ namespace AliyunIOTClientdemo
                     {
                         writerespondcount = writerespondcount + 1;
                         DataShow delDataShow = new DataShow(TextBoxWriteRespond_Update);
-                        this.Invoke(delDataShow, new object[] { "Respond:" + writerespondcount.ToString(), DataRecord.Body.ToString() });
+                        this.Invoke(delDataShow, new object[] { "Respond:" + writerespondcount.ToString(), DataRecord.Body });
                        
                     }
                 }
